@@ -45,6 +45,7 @@ public class admobdemo : MonoBehaviour
 
     void Start()
     {
+        Invoke("StayOneMinuteShowAd", 60);
     }
     void StayOneMinuteShowAd()
     {

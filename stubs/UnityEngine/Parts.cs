@@ -80,6 +80,7 @@ namespace UnityEngine
         internal string clip;
         public bool Play(string animation) { clip = animation; return true; }
         public void Stop(string name) { if (clip == name) clip = null; }
+        public bool IsPlaying(string name) => clip == name;
     }
 
     public class ParticleSystem : Component
