@@ -56,14 +56,14 @@ namespace UnityEngine.UI
             {
                 this.value = value;
                 if (!value || group == null) return;
-                foreach (var t in group.transform.root.GetComponentsInTree().Where(t => t != this && t.group == group)) t.value = false;
+                foreach (var t in group.transform.root.TogglesBelow().Where(t => t != this && t.group == group)) t.value = false;
             }
         }
     }
 
     static class TreeSearch
     {
-        internal static IEnumerable<Toggle> GetComponentsInTree(this Transform t) =>
-            t.gameObject.components.OfType<Toggle>().Concat(t.children.SelectMany(c => c.GetComponentsInTree()));
+        internal static IEnumerable<Toggle> TogglesBelow(this Transform t) =>
+            t.gameObject.components.OfType<Toggle>().Concat(t.children.SelectMany(c => c.TogglesBelow()));
     }
 }
