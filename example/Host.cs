@@ -53,7 +53,7 @@ namespace Example
             else
             {
                 try { button.onClick.Invoke(); }
-                catch (Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message); }
+                catch (Exception e) { Engine.Report(e); }
             }
             Engine.Frame();
         }
