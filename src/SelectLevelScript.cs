@@ -397,7 +397,7 @@ public class SelectLevelScript : MonoBehaviour
                     Destroy(grounddestroy2);
                     Destroy(grounddestroy3);
                     grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity) as GameObject;
-                    grounddestroy2 = Instantiate(groundbug1, waypoints[7].position, waypoints[6].rotation) as GameObject;
+                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation) as GameObject;
                 }
                 if (no == 8)
                 {
