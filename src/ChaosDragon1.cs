@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A level's dragon that GUI_Controller switches off on pause and on again on resume; its own
-/// behaviour is not part of these scripts.
+/// A level's chaos dragon: it wakes, walks up, bites and dies as GroundDragonIdle1 does.
 /// </summary>
-public class ChaosDragon1 : MonoBehaviour
+public class ChaosDragon1 : GroundDragonIdle1
 {
 }

@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A level's dragon that GUI_Controller switches off on pause and on again on resume; its own
-/// behaviour is not part of these scripts.
+/// A level's black dragon: it flies its route, breathes fire and dies as flyingdragon1level does.
 /// </summary>
-public class FlyingDragonAttack1 : MonoBehaviour
+public class FlyingDragonAttack1 : flyingdragon1level
 {
 }

@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A level's dragon that GUI_Controller switches off on pause and on again on resume; its own
-/// behaviour is not part of these scripts.
+/// Level6's second black dragon: it flies its route, breathes fire and dies as flyingdragon1level does.
 /// </summary>
-public class FlyingDragonAttack2 : MonoBehaviour
+public class FlyingDragonAttack2 : flyingdragon1level
 {
 }

@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A level's dragon that GUI_Controller switches off on pause and on again on resume; its own
-/// behaviour is not part of these scripts.
+/// Level5's first predator: it patrols, attacks and dies as PredatorEnemy1Attack does.
 /// </summary>
-public class PredatorFighting1 : MonoBehaviour
+public class PredatorFighting1 : PredatorEnemy1Attack
 {
 }

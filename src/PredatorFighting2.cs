@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A level's dragon that GUI_Controller switches off on pause and on again on resume; its own
-/// behaviour is not part of these scripts.
+/// Level5's second predator: it patrols, rears and dies as PredatorEnemy1 does.
 /// </summary>
-public class PredatorFighting2 : MonoBehaviour
+public class PredatorFighting2 : PredatorEnemy1
 {
 }

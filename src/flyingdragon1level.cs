@@ -66,6 +66,18 @@ public class flyingdragon1level : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 
+		// Hit_Body.name names the dragon shot last: this one dies once, and its kill is counted
+		// after waitcomplete's wait.
+		if (death == false && Hit_Body.name == name)
+		{
+			death = true;
+			if(PlayerPrefs.GetInt("FX")==1)
+			{
+				GetComponent<AudioSource>().PlayOneShot(deathsound);
+			}
+			GetComponent<Animation>().Play("death");
+			StartCoroutine(waitcomplete());
+		}
 		// The FX setting gates every sound here. Whenever the source is idle, a flysound one-shot
 		// plays and the source's own clip restarts.
 		if(PlayerPrefs.GetInt("FX")==1)
@@ -421,12 +433,10 @@ public class flyingdragon1level : MonoBehaviour
 		Spitfirestart1.GetComponent<ParticleSystem>().Stop();	
 	}
 
-	/// <summary>
-	/// This coroutine is never started in this class.
-	/// </summary>
 	IEnumerator waitcomplete()
 	{
 		yield return new WaitForSeconds(2);
+		DragonCounter.killeddragon++;
 
 	}
 }
