@@ -176,6 +176,21 @@ namespace Example
             return Prefab(g);
         }
 
+        // The black dragons' two routes round a ring, tagged "2" to "7" and "8" to "13", and the fire
+        // that they breathe, which flyingdragon1level finds by tag.
+        static (ParticleSystem, ParticleSystem, ParticleSystem, ParticleSystem) FlyingRoute()
+        {
+            for (int i = 2; i <= 13; i++)
+            {
+                double a = (i % 6) * Math.PI / 3;
+                Point("FlyPoint" + i, 40 * (float)Math.Cos(a), 20, 60 + 40 * (float)Math.Sin(a), i.ToString());
+            }
+            return (Point("GroundFire", 0, 0, 60, "groundfire").AddComponent<ParticleSystem>(),
+                Point("LandPredatorFire", 0, 20, 60, "landpredatorfire").AddComponent<ParticleSystem>(),
+                Point("GroundFire1", 0, 0, 60, "groundfire1").AddComponent<ParticleSystem>(),
+                Point("LandPredatorFire1", 0, 20, 60, "landpredatorfire1").AddComponent<ParticleSystem>());
+        }
+
         static void SelectLevel()
         {
             Common(out _);
@@ -191,16 +206,8 @@ namespace Example
             s.camerapoint4 = Point("CameraPoint4", -20, 5, -20).transform;
             s.camerapoint5 = Point("CameraPoint5", 0, 30, -30).transform;
             s.waypoints = Enumerable.Range(0, 15).Select(i => Point("Waypoint" + i, 10 * i - 70, 0, 30).transform).ToArray();
-            for (int i = 2; i <= 13; i++)
-            {
-                double a = (i % 6) * Math.PI / 3;
-                Point("FlyPoint" + i, 40 * (float)Math.Cos(a), 20, 60 + 40 * (float)Math.Sin(a), i.ToString());
-            }
+            (s.Spitfireground, s.Spitfire, s.Spitfireground1, s.Spitfire1) = FlyingRoute();
             for (int i = 1; i <= 3; i++) Point("ChaosPoint" + i, 10 * i - 20, 0, 40 - 5 * i, "chaos" + i);
-            s.Spitfireground = Point("GroundFire", 0, 0, 60, "groundfire").AddComponent<ParticleSystem>();
-            s.Spitfire = Point("LandPredatorFire", 0, 20, 60, "landpredatorfire").AddComponent<ParticleSystem>();
-            s.Spitfireground1 = Point("GroundFire1", 0, 0, 60, "groundfire1").AddComponent<ParticleSystem>();
-            s.Spitfire1 = Point("LandPredatorFire1", 0, 20, 60, "landpredatorfire1").AddComponent<ParticleSystem>();
             s.idle1 = Preview("Predator");
             s.attackdragon1 = Preview("Predator");
             s.attackdragon2 = Preview("AttackPredator");
@@ -260,6 +267,7 @@ namespace Example
             Make("Terrain").AddComponent<Terrain>();
 
             var list = dragons[n - 1];
+            if (list.Any(d => typeof(flyingdragon1level).IsAssignableFrom(d.kind))) FlyingRoute();
             Make("DragonCounter").AddComponent<DragonCounter>().totaldragon = list.Length;
             for (int i = 0; i < list.Length; i++) Dragon(list[i].name, list[i].kind, new Vector3(15 * i - 7.5f * (list.Length - 1), 0, 40), player);
         }

@@ -5,8 +5,8 @@ using Xunit;
 /// <summary>
 /// The level select and the levels: pause, the win and loss screens, progress, the loadout and the
 /// dragons (SelectLevelScript, GUI_Controller, DragonCounter, PlayerHealth, admobdemo,
-/// GroundDragonIdle1, PredatorEnemy1, PredatorEnemy1Attack, FPSInputController, BulletHit, Hit_Body,
-/// Hit_Head).
+/// GroundDragonIdle1, PredatorEnemy1, PredatorEnemy1Attack, flyingdragon1level, FPSInputController,
+/// BulletHit, Hit_Body, Hit_Head).
 /// </summary>
 public class LevelTests
 {
@@ -165,6 +165,24 @@ public class LevelTests
         Assert.Equal(0, DragonCounter.killeddragon);
         Play.Run("wait 1");
         Assert.Equal(1, DragonCounter.killeddragon);
+    }
+
+    [Fact]
+    public void TheBlackDragonFliesBurnsThePlayerAndDiesToAShotThatWinsLevel1()
+    {
+        Level(1, Play.Prefs());
+        Play.Run("press start", "wait 5");
+        var dragon = Play.Find("blackDragon 1");
+        Assert.True(dragon.GetComponent<Animation>().IsPlaying("fly"));
+        Assert.True(dragon.transform.position.y > 5);
+        Play.Run("wait 17.5");
+        Assert.True(PlayerHealth.playerhealth < 100);
+        Play.Run("shoot blackDragon 1/body", "wait 1");
+        Assert.True(dragon.GetComponent<Animation>().IsPlaying("death"));
+        Assert.Equal(0, DragonCounter.killeddragon);
+        Play.Run("wait 1.5");
+        Assert.Equal(1, DragonCounter.killeddragon);
+        Assert.True(GUI_Controller.missionsuccess);
     }
 
     [Fact]
