@@ -14,8 +14,7 @@ public class MenuTests
     {
         var prefs = Play.Prefs();
         Play.Start(prefs);
-        Assert.Equal(new[] { "playergoldCount=0", "weapoStr=012345", "SkinStr=012345", "selectWeaponIndex=0", "selectSkinIndex=0",
-            "signinDay=0", "isSigninDay=0", "dayStr=" + Play.Today, "AddGold500Count=0" }, File.ReadAllLines(prefs));
+        Assert.Equal(Play.FirstRun, File.ReadAllLines(prefs));
 
         File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("playergoldCount=0", "playergoldCount=700").Replace("weapoStr=012345", "weapoStr=002345"));
         Play.Start(prefs, 0, "show");

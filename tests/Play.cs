@@ -17,14 +17,16 @@ static class Play
 
     public static string Day(int daysAgo) => DateTime.Now.AddDays(-daysAgo).ToString("yyyy-M-d");
 
-    // An empty prefs file (a first run), or a saved game: a first run's data on this day with these
-    // key=value lines over it.
+    // What a first run on this day saves.
+    public static readonly string[] FirstRun = { "playergoldCount=0", "weapoStr=012345", "SkinStr=012345", "selectWeaponIndex=0",
+        "selectSkinIndex=0", "signinDay=0", "isSigninDay=0", "dayStr=" + Today, "AddGold500Count=0" };
+
+    // An empty prefs file (a first run), or a saved game: a first run's data with these key=value
+    // lines over it.
     public static string Prefs(params string[] lines)
     {
         var file = Path.GetTempFileName();
-        if (lines.Length > 0)
-            File.WriteAllLines(file, new[] { "playergoldCount=0", "weapoStr=012345", "SkinStr=012345", "selectWeaponIndex=0", "selectSkinIndex=0",
-                "signinDay=0", "isSigninDay=0", "dayStr=" + Today, "AddGold500Count=0" }.Concat(lines));
+        if (lines.Length > 0) File.WriteAllLines(file, FirstRun.Concat(lines));
         return file;
     }
 
