@@ -384,9 +384,7 @@ public class GUI_Controller : MonoBehaviour
         	
             if (resume && !missionfailed && !missionsuccess)
             {
-                // A zero-size rect still receives clicks in IMGUI only at its edge, so the visible
-                // pause control comes from the texture content.
-                if (GUI.Button(new Rect(originalWidth - 150, 140, 0, 0), pausetext))
+                if (GUI.Button(new Rect(originalWidth - 150, 140, 100, 100), pausetext))
                 {
 				if(PlayerPrefs.GetInt("FX")==1){GetComponent<AudioSource>().PlayOneShot(btnaudio);}					
                     

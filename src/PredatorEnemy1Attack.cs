@@ -72,12 +72,10 @@ public class PredatorEnemy1Attack : MonoBehaviour {
 				death=true;
 			}
 			if(death==true && animstate==true){
-				// soundstatus gates the death, roar and fire one-shots alike, so one sound can
-				// hold off another until it is reset.
-				if(soundstatus==true){
-					GetComponent<AudioSource>().PlayOneShot(deathsound);
-					soundstatus=false;
-				}
+				// This branch runs once, so the death sound plays whatever soundstatus holds;
+				// clearing soundstatus keeps the roar and fire one-shots from following it.
+				GetComponent<AudioSource>().PlayOneShot(deathsound);
+				soundstatus=false;
 				myTransform.GetComponent<Animation>().Play("death");
 				StartCoroutine(waitcomplete());
 				animstate = false;

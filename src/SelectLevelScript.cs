@@ -187,7 +187,7 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfireground.Stop();
                     Spitfire.Stop();
                     myTransform.position = camerapoint2.position;
-                    myTransform.rotation = Quaternion.Euler(camerapoint2.rotation.x, 132f, camerapoint2.rotation.z);
+                    myTransform.rotation = Quaternion.Euler(camerapoint2.rotation.eulerAngles.x, 132f, camerapoint2.rotation.eulerAngles.z);
                     Destroy(attackdestroy1);
                     flyingdestroy1 = Instantiate(flyingdragon1, waypoints[3].position, Quaternion.identity) as GameObject;
                     grounddestroy1 = Instantiate(groundbug1, waypoints[5].position, waypoints[6].rotation) as GameObject;
@@ -349,7 +349,7 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfireground.Stop();
                     Spitfire.Stop();
                     myTransform.position = camerapoint2.position;
-                    myTransform.rotation = Quaternion.Euler(camerapoint2.rotation.x, 132f, camerapoint2.rotation.z);
+                    myTransform.rotation = Quaternion.Euler(camerapoint2.rotation.eulerAngles.x, 132f, camerapoint2.rotation.eulerAngles.z);
                     Destroy(attackdestroy1);
                     Destroy(attackdestroy2);
                     flyingdestroy1 = Instantiate(flyingdragon1, waypoints[3].position, Quaternion.identity) as GameObject;

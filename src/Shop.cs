@@ -329,6 +329,9 @@ public class Shop : MonoBehaviour
     /// </summary>
     void UpdateItemPoint()
     {
+        // Both arrows show, unless the item below is at an end of the page's strip.
+        leftButton.gameObject.SetActive(true);
+        rightButton.gameObject.SetActive(true);
         if (gunS.activeInHierarchy)
         {
             // The loop runs over the Points children, so the number of toggles must match the six

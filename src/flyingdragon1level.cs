@@ -167,9 +167,10 @@ public class flyingdragon1level : MonoBehaviour
 					}
 					if (distance < 5.0f)
 					{
-						// The ground fire starts once, on arrival at the tag "4" waypoint.
-						// waitforfire stops it 4 s after the latest stage-3 frame.
+						// The ground fire starts once, on arrival at the tag "4" waypoint, and
+						// waitforfire takes one health point and stops it 4 s later.
 						Spitfireground.GetComponent<ParticleSystem>().Play();
+						StartCoroutine(waitforfire());
 						number = 3.0f;
 					}
 				}
@@ -187,10 +188,6 @@ public class flyingdragon1level : MonoBehaviour
 
 						myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
 						myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
-						// Both coroutines start again on every frame spent in this branch, so each
-						// such frame takes one point from PlayerHealth.playerhealth and queues its
-						// own timed Stop.
-						StartCoroutine(waitforfire());
 						StartCoroutine(waitforfirestart());
 
 					}
@@ -325,6 +322,7 @@ public class flyingdragon1level : MonoBehaviour
 					if (distance < 5.0f)
 					{
 						Spitfireground1.GetComponent<ParticleSystem>().Play();
+						StartCoroutine(waitforfire1());
 						number = 3.0f;
 					}
 				}
@@ -339,7 +337,6 @@ public class flyingdragon1level : MonoBehaviour
 
 						myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
 						myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
-						StartCoroutine(waitforfire1());
 						StartCoroutine(waitforfirestart1());
 					}
 					if (distance < 5.0f)

@@ -80,6 +80,10 @@ public class LevelTests
         Assert.True(Enabled<FPSInputController>("Player"));
         Assert.NotNull(Play.Find("torrenix"));
         Assert.False(GUI_Controller.gameover);
+        Play.Run("press pausetext");
+        Assert.Equal(0, Time.timeScale);
+        Play.Run("tap torrenix", "tap ResumeButton");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -175,8 +179,8 @@ public class LevelTests
         var dragon = Play.Find("blackDragon 1");
         Assert.True(dragon.GetComponent<Animation>().IsPlaying("fly"));
         Assert.True(dragon.transform.position.y > 5);
-        Play.Run("wait 17.5");
-        Assert.True(PlayerHealth.playerhealth < 100);
+        Play.Run("wait 23");
+        Assert.Equal(99, PlayerHealth.playerhealth);
         Play.Run("shoot blackDragon 1/body", "wait 1");
         Assert.True(dragon.GetComponent<Animation>().IsPlaying("death"));
         Assert.Equal(0, DragonCounter.killeddragon);

@@ -86,13 +86,15 @@ public class ScreensTests
     [Fact]
     public void TheArrowsStopAtTheEndsOfTheStrip()
     {
-        Shop(Play.Prefs("playergoldCount=0"), "show");
+        Shop(Play.Prefs("playergoldCount=0"), "tap SkinButton", "tap RightButton", "wait 0.5", "tap WeaponButton", "show");
         Assert.Null(Play.Find("Shop_Panel/LeftButton"));
         for (int i = 0; i < 5; i++) Play.Run("tap RightButton", "wait 0.5");
         Assert.Equal("WA2000", Play.Text("ItemName"));
         Assert.Null(Play.Find("Shop_Panel/RightButton"));
         Assert.NotNull(Play.Find("Shop_Panel/LeftButton"));
         Assert.Equal(new Vector3(-5, 0, 0), Play.Find("GunStrip").transform.position);
+        Play.Run("tap SkinButton", "show");
+        Assert.NotNull(Play.Find("Shop_Panel/RightButton"));
     }
 
     [Fact]
