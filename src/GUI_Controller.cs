@@ -406,7 +406,7 @@ public class GUI_Controller : MonoBehaviour
 	    		{
 	    		if(isShowAd){
 	    			isShowAd= false;
-	    		SDKManager.ShowInerterAd();
+	    		SDKManager.ShowInterstitialAd();
 	    		}
 	    		
 	    		}
@@ -479,7 +479,7 @@ public class GUI_Controller : MonoBehaviour
 	    		{
 	    		if(isShowAd){
 	    			isShowAd= false;
-	    			SDKManager.ShowInerterAd();
+	    			SDKManager.ShowInterstitialAd();
 	    			print("策略一 二 三 游戏失败弹出");
 	    			}
 	    		

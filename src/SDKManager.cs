@@ -112,12 +112,12 @@ public class SDKManager : MonoBehaviour
                 print(MyData.adNum);
                 if (MyData.adNum == 1|| MyData.adNum ==2 || MyData.adNum ==3)
                 {
-                    ShowInerterAd();
+                    ShowInterstitialAd();
                 }
             }
             else
             {
-                CerateReturnNewMenuPanel();
+                CreateReturnNewMenuPanel();
             }
         }
     }
@@ -126,7 +126,7 @@ public class SDKManager : MonoBehaviour
     /// Keeps one cached panel and toggles it. The first call, or any call after the panel is
     /// destroyed, loads the prefab into Canvas. It does nothing without an object named Canvas.
     /// </summary>
-    public void CerateReturnNewMenuPanel()
+    public void CreateReturnNewMenuPanel()
     {
         GameObject canvas = GameObject.Find("Canvas");
         if (canvas == null)
@@ -264,7 +264,7 @@ public class SDKManager : MonoBehaviour
      /// Static so scene scripts can call it without the singleton; passes ad type 1, where
      /// OnAdButton passes 2.
      /// </summary>
-     public static void ShowInerterAd()
+     public static void ShowInterstitialAd()
      {
          try
          {
@@ -302,7 +302,7 @@ public class SDKManager : MonoBehaviour
      
      public void DoubleSigninCall(String str)
      {
-         Singin._instance.DoubleAway();
+         Singin._instance.DoubleAward();
      }
 
 }

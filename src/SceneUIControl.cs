@@ -40,7 +40,7 @@ public class SceneUIControl : MonoBehaviour
     {
         if (MyData.adNum == 1|| MyData.adNum ==2 || MyData.adNum ==3)
         {
-            SDKManager.ShowInerterAd();
+            SDKManager.ShowInterstitialAd();
         }
         // A saved Music value of 2 keeps music paused; a missing key reads as 0 and plays.
         if (PlayerPrefs.GetInt("Music") == 2)
@@ -59,14 +59,14 @@ public class SceneUIControl : MonoBehaviour
     {
         if (MyData.adNum == 3)
         {
-            SDKManager.ShowInerterAd();
+            SDKManager.ShowInterstitialAd();
         }
     }
 
     //点击回主场景按钮的回调
     public void OnReturnMainSceneButton()
     {
-        SDKManager._instance.CerateReturnNewMenuPanel();
+        SDKManager._instance.CreateReturnNewMenuPanel();
     }
 
     

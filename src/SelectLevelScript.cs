@@ -62,12 +62,12 @@ public class SelectLevelScript : MonoBehaviour
         {
             if (MyData.SelectPanelOpenCount % 3 == 0)
             {
-                SDKManager.ShowInerterAd();
+                SDKManager.ShowInterstitialAd();
             }
         }
         if (MyData.adNum == 3)
         {
-            SDKManager.ShowInerterAd();
+            SDKManager.ShowInterstitialAd();
         }
         Invoke("StayOneMinuteShowAd", 60);
         myTransform = transform;
@@ -571,7 +571,7 @@ public class SelectLevelScript : MonoBehaviour
     {
         if (MyData.adNum == 3)
         {
-            SDKManager.ShowInerterAd();
+            SDKManager.ShowInterstitialAd();
         }
     }
 

@@ -132,7 +132,7 @@ public class Singin : MonoBehaviour
 
     /// <summary>
     /// Asks the Android activity to show an ad with argument 3. This method grants nothing;
-    /// DoubleAway applies the reward. On failure the exception is only logged.
+    /// DoubleAward applies the reward. On failure the exception is only logged.
     /// </summary>
     public void OnDoubleSigninButton()
     {
@@ -152,7 +152,7 @@ public class Singin : MonoBehaviour
         }
     }
 
-    public void DoubleAway()
+    public void DoubleAward()
     {
         tempItem = items.GetChild(MyData.signinDay);
 

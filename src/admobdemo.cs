@@ -52,7 +52,7 @@ public class admobdemo : MonoBehaviour
         // The ad shows only when adNum equals exactly 3.
         if (MyData.adNum == 3)
         {
-            SDKManager.ShowInerterAd();
+            SDKManager.ShowInterstitialAd();
         }
     }
     public void ShowInterstitial()
