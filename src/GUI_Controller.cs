@@ -63,8 +63,8 @@ public class GUI_Controller : MonoBehaviour
 	
 	
 	private int torrenixpase;
-	private int bukhriover;
-	private int torrenixsuccess;
+	private int guicount;
+	private int successguicount;
 	
     public GameObject pausegame;
 	public GameObject torrenix;
@@ -81,7 +81,7 @@ public class GUI_Controller : MonoBehaviour
 	/// load, even though OnGUI runs many times a frame.
 	/// </summary>
 	private Boolean isShowAd = true;
-	private Boolean isReway = true;
+	private Boolean isReward = true;
 	
     //Called When the Game Scene First Loads
     void Awake()
@@ -100,8 +100,8 @@ public class GUI_Controller : MonoBehaviour
     void Start()
     {
     	torrenixpase = 0;
-		bukhriover = 0;
-		torrenixsuccess = 0;
+		guicount = 0;
+		successguicount = 0;
 		
 		// Resets the time scale, since a pause in the previous scene may have left it at 0 across
 		// the level load.
@@ -456,9 +456,9 @@ public class GUI_Controller : MonoBehaviour
 				
 				// Counts OnGUI calls on the win screen, so the Admob interstitial is requested on
 				// the first two calls only.
-				torrenixsuccess = torrenixsuccess + 1;
+				successguicount = successguicount + 1;
 					
-				if(torrenixsuccess == 1 || torrenixsuccess == 2)
+				if(successguicount == 1 || successguicount == 2)
 				{
 					GameObject.Find("Admob").GetComponent<admobdemo>().ShowInterstitial();
 				}
@@ -466,8 +466,8 @@ public class GUI_Controller : MonoBehaviour
 				GUI.DrawTexture(new Rect(originalWidth/2-340, originalHeight/2-350, 666, 250), winReway);
 				// Grants 20 coins once per scene load and saves the total straight away so it
 				// persists if the app closes.
-				if(isReway){
-				isReway = false;
+				if(isReward){
+				isReward = false;
 				MyData.playergoldCount +=20;
 				PlayerPrefs.SetInt("playergoldCount", MyData.playergoldCount);
 				}
@@ -548,9 +548,9 @@ public class GUI_Controller : MonoBehaviour
 			
 			// Incremented on every OnGUI call after start, not only on the loss screen, so this
 			// interstitial is requested on the first two GUI passes after start is pressed.
-			bukhriover = bukhriover + 1;
+			guicount = guicount + 1;
 					
-			if(bukhriover == 1 || bukhriover == 2)
+			if(guicount == 1 || guicount == 2)
 				{
 					GameObject.Find("Admob").GetComponent<admobdemo>().ShowInterstitial();
 				}

@@ -93,11 +93,11 @@ public class GroundDragonIdle1 : MonoBehaviour
 			{
 				
 			myTransform.GetComponent<Animation>().Play("Walk");	
-			Vector3 position = player.position - myTransform.position;
+			Vector3 direction = player.position - myTransform.position;
 			// Flattening the direction keeps the enemy upright instead of tilting toward the
 			// player's height.
-			position.y = 0;
-			myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(position), rotationSpeed*Time.deltaTime);
+			direction.y = 0;
+			myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(direction), rotationSpeed*Time.deltaTime);
 			myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			
 			}

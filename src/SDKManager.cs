@@ -37,14 +37,14 @@ public class SDKManager : MonoBehaviour
         }
         // Both values carry no time of day, so the difference counts whole calendar days: a save
         // from yesterday gives 1, from two days ago gives 2.
-        String str = string.Format("{0}-{1}-{2}",System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day);
+        String today = string.Format("{0}-{1}-{2}",System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day);
         System.DateTime oldTime = System.Convert.ToDateTime(MyData.dayStr);
-        System.DateTime newtime = System.Convert.ToDateTime(str);
-        int dayJian = (newtime - oldTime).Days;
+        System.DateTime newtime = System.Convert.ToDateTime(today);
+        int daysPassed = (newtime - oldTime).Days;
         //大于0一定是新的一天
-        if (dayJian > 0)
+        if (daysPassed > 0)
         {
-            MyData.dayStr = str;
+            MyData.dayStr = today;
             PlayerPrefs.SetString("dayStr", MyData.dayStr);
                 
              //如果大于6天就重新计算
@@ -55,7 +55,7 @@ public class SDKManager : MonoBehaviour
                 PlayerPrefs.SetInt("isSigninDay", MyData.isSigninDay);
             }
             //1天  并上次确认签到过
-            else if(dayJian==1&&System.Convert.ToBoolean(MyData.isSigninDay))
+            else if(daysPassed==1&&System.Convert.ToBoolean(MyData.isSigninDay))
             {
                 MyData.signinDay++;
                 MyData.isSigninDay = 0;
@@ -148,9 +148,9 @@ public class SDKManager : MonoBehaviour
         }
         else
         {
-            GameObject ReturnPanelPerfab = Resources.Load("ReturnNewMenu_Frame") as GameObject;
-            returnNewMenuPanel = Instantiate(ReturnPanelPerfab,returnPanelParent) as GameObject;
-            returnNewMenuPanel.name = ReturnPanelPerfab.name;
+            GameObject returnPanelPrefab = Resources.Load("ReturnNewMenu_Frame") as GameObject;
+            returnNewMenuPanel = Instantiate(returnPanelPrefab,returnPanelParent) as GameObject;
+            returnNewMenuPanel.name = returnPanelPrefab.name;
             returnNewMenuPanel.transform.localPosition = Vector3.zero;
         }
         

@@ -582,7 +582,7 @@ public class Shop : MonoBehaviour
                             handStability.text = "5%";
                             print(MyData.SkinStr);
                             // A '0' at this item's position in SkinStr means the skin is owned,
-                            // the same rule as weaponStr.
+                            // the same rule as weapoStr.
                             if (MyData.SkinStr[i].Equals('0'))
                             {
                                 buyButton.gameObject.SetActive(false);
@@ -750,10 +750,10 @@ public class Shop : MonoBehaviour
                 goldCountText.text = MyData.playergoldCount.ToString();
                 // This makes the index's digit character, which works only for single-digit
                 // indexes, 0 to 9.
-                char strA = char.Parse(currentItemIndex + "" + string.Empty);
+                char indexChar = char.Parse(currentItemIndex + "" + string.Empty);
                 // Every occurrence of that digit becomes '0'. For example, index 3 turns "012345"
                 // into "012045".
-                string newStrA = MyData.weapoStr.Replace(strA, '0');
+                string newStrA = MyData.weapoStr.Replace(indexChar, '0');
                 MyData.weapoStr = newStrA;
                 // Gold and the ownership string are both saved, so the purchase persists between
                 // sessions.
@@ -761,15 +761,15 @@ public class Shop : MonoBehaviour
                 PlayerPrefs.SetString("weapoStr", MyData.weapoStr);
                 buyButton.gameObject.SetActive(false);
                 usingButton.gameObject.SetActive(true);
-                GameObject btn = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject item = (GameObject)Instantiate(btn, transform.parent);
+                GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
+                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
                 // Instantiate adds "(Clone)" to the name. Restoring the prefab name lets the
                 // Find("MsgShow_Frame") check below detect an existing message.
-                item.name = btn.name;
-                item.transform.Find("MsgLabel").GetComponent<Text>().text = "解锁成功";
-                item.transform.localPosition = Vector3.zero;
+                msgPanel.name = msgTips.name;
+                msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "解锁成功";
+                msgPanel.transform.localPosition = Vector3.zero;
                 // The message removes itself after 2.5 seconds.
-                Destroy(item, 2.5f);
+                Destroy(msgPanel, 2.5f);
 
             }
             else
@@ -778,12 +778,12 @@ public class Shop : MonoBehaviour
                 // stacked on top of it.
                 if (transform.parent.Find("MsgShow_Frame") != null)
                     return;
-                GameObject btn = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject item = (GameObject)Instantiate(btn, transform.parent);
-                item.name = btn.name;
-                item.transform.Find("MsgLabel").GetComponent<Text>().text = "金钱不足！";
-                item.transform.localPosition = Vector3.zero;
-                Destroy(item, 2.5f);
+                GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
+                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                msgPanel.name = msgTips.name;
+                msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "金钱不足！";
+                msgPanel.transform.localPosition = Vector3.zero;
+                Destroy(msgPanel, 2.5f);
             }
             print("Guns:" + currentItemIndex);
         }
@@ -794,8 +794,8 @@ public class Shop : MonoBehaviour
             {
                 MyData.playergoldCount -= priceCount;
                 goldCountText.text = MyData.playergoldCount.ToString();
-                char strA = char.Parse(currentItemIndex + "" + string.Empty);
-                string newStrA = MyData.SkinStr.Replace(strA, '0');
+                char indexChar = char.Parse(currentItemIndex + "" + string.Empty);
+                string newStrA = MyData.SkinStr.Replace(indexChar, '0');
                 MyData.SkinStr = newStrA;
                 print(MyData.SkinStr.ToString());
 
@@ -803,24 +803,24 @@ public class Shop : MonoBehaviour
                 PlayerPrefs.SetString("SkinStr", MyData.SkinStr);
                 buyButton.gameObject.SetActive(false);
                 usingButton.gameObject.SetActive(true);
-                GameObject btn2 = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject item2 = (GameObject)Instantiate(btn2, transform.parent);
-                item2.name = btn2.name;
-                item2.transform.Find("MsgLabel").GetComponent<Text>().text = "解锁成功";
-                item2.transform.localPosition = Vector3.zero;
-                Destroy(item2, 2.5f);
+                GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
+                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                msgPanel.name = msgTips.name;
+                msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "解锁成功";
+                msgPanel.transform.localPosition = Vector3.zero;
+                Destroy(msgPanel, 2.5f);
 
             }
             else
             {
                 if (transform.parent.Find("MsgShow_Frame") != null)
                     return;
-                GameObject btn2 = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject item2 = (GameObject)Instantiate(btn2, transform.parent);
-                item2.name = btn2.name;
-                item2.transform.Find("MsgLabel").GetComponent<Text>().text = "金钱不足！";
-                item2.transform.localPosition = Vector3.zero;
-                Destroy(item2, 2.5f);
+                GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
+                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                msgPanel.name = msgTips.name;
+                msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "金钱不足！";
+                msgPanel.transform.localPosition = Vector3.zero;
+                Destroy(msgPanel, 2.5f);
             }
             print("Skin:" + currentItemIndex);
         }

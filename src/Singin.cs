@@ -17,7 +17,7 @@ public class Singin : MonoBehaviour
     {
         _instance = this;
     }
-    private Transform tempItem;
+    private Transform dayItem;
 
     // Use this for initialization
     void Start()
@@ -85,15 +85,15 @@ public class Singin : MonoBehaviour
     public void OnSigninButton()
     {
         // signinDay must be a valid child index, or GetChild throws.
-        tempItem = items.GetChild(MyData.signinDay);
+        dayItem = items.GetChild(MyData.signinDay);
 
-        tempItem.Find("PaymentInKind_Img").gameObject.SetActive(true);
+        dayItem.Find("PaymentInKind_Img").gameObject.SetActive(true);
 
-        string tempitemsString = tempItem.Find("price_Label").GetComponent<Text>().text;
+        string priceText = dayItem.Find("price_Label").GetComponent<Text>().text;
         // The label must be one leading non-digit character and then an integer. For a label of
         // one symbol and "50", value is 50. An empty label makes Substring throw, and any other
         // text makes int.Parse throw.
-        string tempitemsString1 = tempitemsString.Substring(1, tempitemsString.Length - 1);
+        string tempitemsString1 = priceText.Substring(1, priceText.Length - 1);
         int value = int.Parse(tempitemsString1);
 
         MyData.playergoldCount += value;
@@ -118,15 +118,15 @@ public class Singin : MonoBehaviour
 
         Object msgTips = Resources.Load("MsgShow_Frame");
 
-        GameObject gameObject = (GameObject)Instantiate(msgTips, this.transform.parent);
+        GameObject msgPanel = (GameObject)Instantiate(msgTips, this.transform.parent);
 
-        gameObject.name = msgTips.name;
+        msgPanel.name = msgTips.name;
 
-        gameObject.transform.Find("MsgLabel").GetComponent<Text>().text = "签到成功";
+        msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "签到成功";
 
-        gameObject.transform.localPosition = Vector3.zero;
+        msgPanel.transform.localPosition = Vector3.zero;
 
-        Destroy(gameObject, 2.5f);
+        Destroy(msgPanel, 2.5f);
         return;
     }
 
@@ -154,12 +154,12 @@ public class Singin : MonoBehaviour
 
     public void DoubleAward()
     {
-        tempItem = items.GetChild(MyData.signinDay);
+        dayItem = items.GetChild(MyData.signinDay);
 
-        tempItem.Find("PaymentInKind_Img").gameObject.SetActive(true);
+        dayItem.Find("PaymentInKind_Img").gameObject.SetActive(true);
 
-        string tempitemsString = tempItem.Find("price_Label").GetComponent<Text>().text;
-        string tempitemsString1 = tempitemsString.Substring(1, tempitemsString.Length - 1);
+        string priceText = dayItem.Find("price_Label").GetComponent<Text>().text;
+        string tempitemsString1 = priceText.Substring(1, priceText.Length - 1);
         int value = int.Parse(tempitemsString1);
 
         // Twice the label value: a label value of 50 adds 100.
@@ -183,15 +183,15 @@ public class Singin : MonoBehaviour
 
         Object msgTips = Resources.Load("MsgShow_Frame");
 
-        GameObject gameObject = (GameObject)Instantiate(msgTips, this.transform.parent);
+        GameObject msgPanel = (GameObject)Instantiate(msgTips, this.transform.parent);
 
-        gameObject.name = msgTips.name;
+        msgPanel.name = msgTips.name;
 
-        gameObject.transform.Find("MsgLabel").GetComponent<Text>().text = "双倍签到成功";
+        msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "双倍签到成功";
 
-        gameObject.transform.localPosition = Vector3.zero;
+        msgPanel.transform.localPosition = Vector3.zero;
 
-        Destroy(gameObject, 2.5f);
+        Destroy(msgPanel, 2.5f);
         return;
     }
 }
