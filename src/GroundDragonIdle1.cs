@@ -42,7 +42,6 @@ public class GroundDragonIdle1 : MonoBehaviour
 	void Update()
 	{		
 	Vector3 tempposition = myTransform.position;
-		float newadder = myTransform.localScale.y/12;
 		// Snaps the enemy to terrain height every frame, even while paused; needs an active
 		// Terrain in the scene.
 		myTransform.position = new Vector3(tempposition.x, Terrain.activeTerrain.SampleHeight(tempposition), tempposition.z);

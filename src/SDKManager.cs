@@ -137,7 +137,7 @@ public class SDKManager : MonoBehaviour
         
         if (returnNewMenuPanel != null)
         {
-            if (returnNewMenuPanel.gameObject.activeInHierarchy)
+            if (returnNewMenuPanel.activeInHierarchy)
             {
                 returnNewMenuPanel.SetActive(false);
             }
@@ -149,7 +149,7 @@ public class SDKManager : MonoBehaviour
         else
         {
             GameObject returnPanelPrefab = Resources.Load("ReturnNewMenu_Frame") as GameObject;
-            returnNewMenuPanel = Instantiate(returnPanelPrefab,returnPanelParent) as GameObject;
+            returnNewMenuPanel = Instantiate(returnPanelPrefab,returnPanelParent);
             returnNewMenuPanel.name = returnPanelPrefab.name;
             returnNewMenuPanel.transform.localPosition = Vector3.zero;
         }
@@ -162,8 +162,7 @@ public class SDKManager : MonoBehaviour
     /// </summary>
     public void SetAdNum(String adNumStr)
     {
-        int num = int.Parse(adNumStr);
-        MyData.adNum = num;
+        MyData.adNum = int.Parse(adNumStr);
         print("UnityADNum:" + MyData.adNum);
         MenuScript._instance.SetStartAdButtonActivity();
     }

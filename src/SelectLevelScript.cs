@@ -79,7 +79,7 @@ public class SelectLevelScript : MonoBehaviour
         }
         if (no == 1)
         {
-            idledestroy1 = Instantiate(idle1, waypoints[0].position, Quaternion.identity) as GameObject;
+            idledestroy1 = Instantiate(idle1, waypoints[0].position, Quaternion.identity);
         }
     }
 
@@ -161,7 +161,7 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.position = camerapoint5.position;
                     myTransform.rotation = camerapoint5.rotation;
                     Destroy(idledestroy1);
-                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity) as GameObject;
+                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity);
                 }
                 if (no == 3)
                 {
@@ -175,7 +175,7 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfireground.Stop();
                     Spitfire.Stop();
                     Destroy(flyingdestroy1);
-                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity) as GameObject;
+                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity);
                 }
                 if (no == 4)
                 {
@@ -189,8 +189,8 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.position = camerapoint2.position;
                     myTransform.rotation = Quaternion.Euler(camerapoint2.rotation.eulerAngles.x, 132f, camerapoint2.rotation.eulerAngles.z);
                     Destroy(attackdestroy1);
-                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[3].position, Quaternion.identity) as GameObject;
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[5].position, waypoints[6].rotation) as GameObject;
+                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[3].position, Quaternion.identity);
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[5].position, waypoints[6].rotation);
                 }
                 if (no == 5)
                 {
@@ -201,8 +201,8 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.rotation = camerapoint1.rotation;
                     Destroy(flyingdestroy1);
                     Destroy(grounddestroy1);
-                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity) as GameObject;
-                    attackdestroy2 = Instantiate(attackdragon2, waypoints[2].position, Quaternion.identity) as GameObject;
+                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity);
+                    attackdestroy2 = Instantiate(attackdragon2, waypoints[2].position, Quaternion.identity);
                 }
                 if (no == 6)
                 {
@@ -218,8 +218,8 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.rotation = camerapoint5.rotation;
                     Destroy(attackdestroy1);
                     Destroy(attackdestroy2);
-                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity) as GameObject;
-                    flyingdestroy2 = Instantiate(flyingdragon2, waypoints[14].position, Quaternion.identity) as GameObject;
+                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity);
+                    flyingdestroy2 = Instantiate(flyingdragon2, waypoints[14].position, Quaternion.identity);
                 }
                 if (no == 7)
                 {
@@ -234,8 +234,8 @@ public class SelectLevelScript : MonoBehaviour
                     Destroy(flyingdestroy2);
                     myTransform.position = camerapoint4.position;
                     myTransform.rotation = camerapoint4.rotation;
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity) as GameObject;
-                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation) as GameObject;
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity);
+                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation);
                 }
                 if (no == 8)
                 {
@@ -248,9 +248,9 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfire.Stop();
                     Destroy(grounddestroy1);
                     Destroy(grounddestroy2);
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity) as GameObject;
-                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation) as GameObject;
-                    grounddestroy3 = Instantiate(groundbug1, waypoints[7].position, waypoints[7].rotation) as GameObject;
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity);
+                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation);
+                    grounddestroy3 = Instantiate(groundbug1, waypoints[7].position, waypoints[7].rotation);
                 }
                 if (no == 9)
                 {
@@ -264,7 +264,7 @@ public class SelectLevelScript : MonoBehaviour
                     Destroy(grounddestroy1);
                     Destroy(grounddestroy2);
                     Destroy(grounddestroy3);
-                    chaosdestroy1 = Instantiate(chaosdragon1, waypoints[8].position, Quaternion.identity) as GameObject;
+                    chaosdestroy1 = Instantiate(chaosdragon1, waypoints[8].position, Quaternion.identity);
                 }
                 if (no == 10)
                 {
@@ -274,9 +274,9 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfireground.Stop();
                     Spitfire.Stop();
                     Destroy(chaosdestroy1);
-                    chaosdestroy1 = Instantiate(chaosdragon1, waypoints[8].position, Quaternion.identity) as GameObject;
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[11].position, waypoints[11].rotation) as GameObject;
-                    grounddestroy2 = Instantiate(groundbug1, waypoints[10].position, waypoints[10].rotation) as GameObject;
+                    chaosdestroy1 = Instantiate(chaosdragon1, waypoints[8].position, Quaternion.identity);
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[11].position, waypoints[11].rotation);
+                    grounddestroy2 = Instantiate(groundbug1, waypoints[10].position, waypoints[10].rotation);
                 }
             }
         }
@@ -307,7 +307,7 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfireground.Stop();
                     Spitfire.Stop();
                     Destroy(flyingdestroy1);
-                    idledestroy1 = Instantiate(idle1, waypoints[0].position, Quaternion.identity) as GameObject;
+                    idledestroy1 = Instantiate(idle1, waypoints[0].position, Quaternion.identity);
                 }
                 if (no == 2)
                 {
@@ -322,7 +322,7 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.position = camerapoint5.position;
                     myTransform.rotation = camerapoint5.rotation;
                     Destroy(attackdestroy1);
-                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity) as GameObject;
+                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity);
                 }
                 if (no == 3)
                 {
@@ -337,7 +337,7 @@ public class SelectLevelScript : MonoBehaviour
                     Spitfire.Stop();
                     Destroy(flyingdestroy1);
                     Destroy(grounddestroy1);
-                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity) as GameObject;
+                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity);
                 }
                 if (no == 4)
                 {
@@ -352,8 +352,8 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.rotation = Quaternion.Euler(camerapoint2.rotation.eulerAngles.x, 132f, camerapoint2.rotation.eulerAngles.z);
                     Destroy(attackdestroy1);
                     Destroy(attackdestroy2);
-                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[3].position, Quaternion.identity) as GameObject;
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[5].position, waypoints[6].rotation) as GameObject;
+                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[3].position, Quaternion.identity);
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[5].position, waypoints[6].rotation);
                 }
                 if (no == 5)
                 {
@@ -368,8 +368,8 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.rotation = camerapoint1.rotation;
                     Destroy(flyingdestroy1);
                     Destroy(flyingdestroy2);
-                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity) as GameObject;
-                    attackdestroy2 = Instantiate(attackdragon2, waypoints[2].position, Quaternion.identity) as GameObject;
+                    attackdestroy1 = Instantiate(attackdragon1, waypoints[1].position, Quaternion.identity);
+                    attackdestroy2 = Instantiate(attackdragon2, waypoints[2].position, Quaternion.identity);
                 }
                 if (no == 6)
                 {
@@ -385,8 +385,8 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.rotation = camerapoint5.rotation;
                     Destroy(grounddestroy1);
                     Destroy(grounddestroy2);
-                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity) as GameObject;
-                    flyingdestroy2 = Instantiate(flyingdragon2, waypoints[14].position, Quaternion.identity) as GameObject;
+                    flyingdestroy1 = Instantiate(flyingdragon1, waypoints[13].position, Quaternion.identity);
+                    flyingdestroy2 = Instantiate(flyingdragon2, waypoints[14].position, Quaternion.identity);
                 }
                 if (no == 7)
                 {
@@ -396,8 +396,8 @@ public class SelectLevelScript : MonoBehaviour
                     Destroy(grounddestroy1);
                     Destroy(grounddestroy2);
                     Destroy(grounddestroy3);
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity) as GameObject;
-                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation) as GameObject;
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity);
+                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation);
                 }
                 if (no == 8)
                 {
@@ -408,9 +408,9 @@ public class SelectLevelScript : MonoBehaviour
                     myTransform.position = camerapoint4.position;
                     myTransform.rotation = camerapoint4.rotation;
                     Destroy(chaosdestroy1);
-                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity) as GameObject;
-                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation) as GameObject;
-                    grounddestroy3 = Instantiate(groundbug1, waypoints[7].position, waypoints[7].rotation) as GameObject;
+                    grounddestroy1 = Instantiate(groundbug1, waypoints[12].position, Quaternion.identity);
+                    grounddestroy2 = Instantiate(groundbug1, waypoints[6].position, waypoints[6].rotation);
+                    grounddestroy3 = Instantiate(groundbug1, waypoints[7].position, waypoints[7].rotation);
                 }
                 if (no == 9)
                 {
@@ -421,7 +421,7 @@ public class SelectLevelScript : MonoBehaviour
                     Destroy(chaosdestroy1);
                     Destroy(grounddestroy1);
                     Destroy(grounddestroy2);
-                    chaosdestroy1 = Instantiate(chaosdragon1, waypoints[8].position, Quaternion.identity) as GameObject;
+                    chaosdestroy1 = Instantiate(chaosdragon1, waypoints[8].position, Quaternion.identity);
                 }
             }
         }

@@ -750,11 +750,10 @@ public class Shop : MonoBehaviour
                 goldCountText.text = MyData.playergoldCount.ToString();
                 // This makes the index's digit character, which works only for single-digit
                 // indexes, 0 to 9.
-                char indexChar = char.Parse(currentItemIndex + "" + string.Empty);
+                char indexChar = char.Parse(currentItemIndex.ToString());
                 // Every occurrence of that digit becomes '0'. For example, index 3 turns "012345"
                 // into "012045".
-                string newStrA = MyData.weapoStr.Replace(indexChar, '0');
-                MyData.weapoStr = newStrA;
+                MyData.weapoStr = MyData.weapoStr.Replace(indexChar, '0');
                 // Gold and the ownership string are both saved, so the purchase persists between
                 // sessions.
                 PlayerPrefs.SetInt("playergoldCount", MyData.playergoldCount);
@@ -762,7 +761,7 @@ public class Shop : MonoBehaviour
                 buyButton.gameObject.SetActive(false);
                 usingButton.gameObject.SetActive(true);
                 GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                GameObject msgPanel = Instantiate(msgTips, transform.parent);
                 // Instantiate adds "(Clone)" to the name. Restoring the prefab name lets the
                 // Find("MsgShow_Frame") check below detect an existing message.
                 msgPanel.name = msgTips.name;
@@ -779,7 +778,7 @@ public class Shop : MonoBehaviour
                 if (transform.parent.Find("MsgShow_Frame") != null)
                     return;
                 GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                GameObject msgPanel = Instantiate(msgTips, transform.parent);
                 msgPanel.name = msgTips.name;
                 msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "金钱不足！";
                 msgPanel.transform.localPosition = Vector3.zero;
@@ -794,17 +793,16 @@ public class Shop : MonoBehaviour
             {
                 MyData.playergoldCount -= priceCount;
                 goldCountText.text = MyData.playergoldCount.ToString();
-                char indexChar = char.Parse(currentItemIndex + "" + string.Empty);
-                string newStrA = MyData.SkinStr.Replace(indexChar, '0');
-                MyData.SkinStr = newStrA;
-                print(MyData.SkinStr.ToString());
+                char indexChar = char.Parse(currentItemIndex.ToString());
+                MyData.SkinStr = MyData.SkinStr.Replace(indexChar, '0');
+                print(MyData.SkinStr);
 
                 PlayerPrefs.SetInt("playergoldCount", MyData.playergoldCount);
                 PlayerPrefs.SetString("SkinStr", MyData.SkinStr);
                 buyButton.gameObject.SetActive(false);
                 usingButton.gameObject.SetActive(true);
                 GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                GameObject msgPanel = Instantiate(msgTips, transform.parent);
                 msgPanel.name = msgTips.name;
                 msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "解锁成功";
                 msgPanel.transform.localPosition = Vector3.zero;
@@ -816,7 +814,7 @@ public class Shop : MonoBehaviour
                 if (transform.parent.Find("MsgShow_Frame") != null)
                     return;
                 GameObject msgTips = Resources.Load("MsgShow_Frame") as GameObject;
-                GameObject msgPanel = (GameObject)Instantiate(msgTips, transform.parent);
+                GameObject msgPanel = Instantiate(msgTips, transform.parent);
                 msgPanel.name = msgTips.name;
                 msgPanel.transform.Find("MsgLabel").GetComponent<Text>().text = "金钱不足！";
                 msgPanel.transform.localPosition = Vector3.zero;

@@ -93,8 +93,7 @@ public class Singin : MonoBehaviour
         // The label must be one leading non-digit character and then an integer. For a label of
         // one symbol and "50", value is 50. An empty label makes Substring throw, and any other
         // text makes int.Parse throw.
-        string tempitemsString1 = priceText.Substring(1, priceText.Length - 1);
-        int value = int.Parse(tempitemsString1);
+        int value = int.Parse(priceText.Substring(1, priceText.Length - 1));
 
         MyData.playergoldCount += value;
 
@@ -159,8 +158,7 @@ public class Singin : MonoBehaviour
         dayItem.Find("PaymentInKind_Img").gameObject.SetActive(true);
 
         string priceText = dayItem.Find("price_Label").GetComponent<Text>().text;
-        string tempitemsString1 = priceText.Substring(1, priceText.Length - 1);
-        int value = int.Parse(tempitemsString1);
+        int value = int.Parse(priceText.Substring(1, priceText.Length - 1));
 
         // Twice the label value: a label value of 50 adds 100.
         MyData.playergoldCount += value * 2;
