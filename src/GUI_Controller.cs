@@ -413,7 +413,7 @@ public class GUI_Controller : MonoBehaviour
 	    		gameover = true;
 	    		if(adstatus){adstatus = false;}	    			
                 // Drawn at the reference size, so the matrix scales it to fill the screen.
-                GUI.DrawTexture(new Rect(0, 0, 1024, 768), bg);
+                GUI.DrawTexture(new Rect(0, 0, originalWidth, originalHeight), bg);
                 
                
                 
@@ -487,7 +487,7 @@ public class GUI_Controller : MonoBehaviour
 	    		gameover = true;
 	    		if(adstatus){adstatus = false;};
 	    		 
-                GUI.DrawTexture(new Rect(0, 0, 1024, 768), bg);
+                GUI.DrawTexture(new Rect(0, 0, originalWidth, originalHeight), bg);
                 
                 
                
